@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class Escape : MonoBehaviour {
+	public TweenAlpha QuitPanel;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+    void Update()
+    {
+        // GetKey is true on every frame the key is held, so the panel tween and ad load repeat
+        // while held.
+        if (Input.GetKey(KeyCode.Escape))
+        {
+            QuitPanel.PlayForward();
+            // Pauses time-scaled updates until No sets the scale back to 1.
+            Time.timeScale = 0;
+            AdmobAdds.Load_Interstitial();
+        }
+        
+	}
+    public void Yes()
+    {
+        Application.Quit();
+    }
+    public void No()
+    {
+        Time.timeScale = 1;
+        QuitPanel.PlayReverse();
+    }
+}
