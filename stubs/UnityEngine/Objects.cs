@@ -117,7 +117,7 @@ namespace UnityEngine
 		Transform mParent;
 		internal readonly List<Transform> children = new List<Transform>();
 		public Vector3 localPosition;
-		public float angle;
+		float angle;
 
 		public Transform parent
 		{
