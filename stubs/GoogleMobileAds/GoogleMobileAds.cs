@@ -22,7 +22,7 @@ namespace GoogleMobileAds.Common
 	internal class InterstitialClient : IGoogleMobileAdsInterstitialClient
 	{
 		string adUnitId;
-		internal AdRequest request;
+		AdRequest request;
 
 		public void CreateInterstitialAd(string adUnitId) => this.adUnitId = adUnitId;
 
