@@ -43,7 +43,7 @@ public class GamePlay : MonoBehaviour {
        
         // Only AudioSources that exist when this object is enabled are set from MainMenu.soundOn.
         AudioSource[] posts = FindObjectsOfType<AudioSource>();
-          if (MainMenu.soundOn == true)
+          if (MainMenu.soundOn == false)
          {
                for (int i = 0; i < posts.Length; i++)
                 {

@@ -88,10 +88,9 @@ public class MainMenu : MonoBehaviour {
 		FindObjectOfType<Escape>().QuitPanel.PlayForward();
 	}
 	public void SoundOnOff(){
-		// soundOn turning true mutes every source and shows the off sprite, so the flag and the
-		// mute state run opposite.
+		// soundOn turning false mutes every source and shows the off sprite.
 		soundOn =!soundOn;
-		if(soundOn){
+		if(!soundOn){
 			// Only sources found when the menu was enabled are touched; sources created later keep
 			// their own mute state.
 			for(int i=0;i<array.Length;i++){
@@ -99,7 +98,7 @@ public class MainMenu : MonoBehaviour {
 			}
 			SoundSprite.spriteName = "sound_0001_Sound-Off";
 		}
-		else if(!soundOn){
+		else if(soundOn){
 			for(int i=0;i<array.Length;i++){
 				array[i].mute = false;
 			}

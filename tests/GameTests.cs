@@ -121,13 +121,17 @@ public class GameTests
 	public void SoundButtonMutesTheMenuAndEnteringTheGameFollowsIt()
 	{
 		Start();
+		Do("android");
+		Assert.False(GameObject.Find("OnSix").GetComponent<AudioSource>().mute);
+		Assert.Contains("sound: Wheel", Do("spin"));
+		Start();
 		var music = GameObject.Find("MenuMusic").GetComponent<AudioSource>();
 		var sprite = Find<MainMenu>().SoundSprite;
 		Do("sound");
-		Assert.Equal((false, false, "sound_0003_Sound-On"), (MainMenu.soundOn, music.mute, sprite.spriteName));
+		Assert.Equal((false, true, "sound_0001_Sound-Off"), (MainMenu.soundOn, music.mute, sprite.spriteName));
 		Do("sound");
-		Assert.Equal((true, true, "sound_0001_Sound-Off"), (MainMenu.soundOn, music.mute, sprite.spriteName));
-		Do("android");
+		Assert.Equal((true, false, "sound_0003_Sound-On"), (MainMenu.soundOn, music.mute, sprite.spriteName));
+		Do("sound", "android");
 		Assert.True(GameObject.Find("OnSix").GetComponent<AudioSource>().mute);
 		Assert.DoesNotContain("sound: Wheel", Do("spin"));
 	}
@@ -201,7 +205,7 @@ public class GameTests
 	public void AndroidSpinsFourSecondsAfterTheTurnPasses()
 	{
 		Start(Three);
-		Do("sound", "android", "spin");
+		Do("android", "spin");
 		while (Label("HowMuch") == "") Do("wait 0.017");
 		Assert.DoesNotContain("sound: Wheel", Do("wait 3.9"));
 		Assert.Contains("sound: Wheel", Do("wait 0.2"));
