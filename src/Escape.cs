@@ -10,9 +10,8 @@ public class Escape : MonoBehaviour {
 	// Update is called once per frame
     void Update()
     {
-        // GetKey is true on every frame the key is held, so the panel tween and ad load repeat
-        // while held.
-        if (Input.GetKey(KeyCode.Escape))
+        // GetKeyDown is true only on the frame the key goes down, so holding it opens the panel once.
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             QuitPanel.PlayForward();
             // Pauses time-scaled updates until No sets the scale back to 1.

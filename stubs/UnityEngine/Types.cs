@@ -46,7 +46,8 @@ namespace UnityEngine
 		/// <summary>The keys the host holds down for the coming frame.</summary>
 		public static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
 
-		public static bool GetKey(KeyCode key) => held.Contains(key);
+		/// <summary>The host holds a key for one frame only, so it goes down on that frame.</summary>
+		public static bool GetKeyDown(KeyCode key) => held.Contains(key);
 	}
 
 	public static class Application
