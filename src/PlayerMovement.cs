@@ -97,11 +97,11 @@ public class PlayerMovement : MonoBehaviour {
 				// Animator.
 				PlayerScore = 2;
 				GameObject.Find ("BackgroundGameplay").GetComponent<AudioSource>().Play();
+				anim.enabled = true;
 				anim.SetBool ("Snake1",true);
 				// Clearing the other snake flags keeps only one snake animation active at a time.
 				anim.SetBool ("Snake2",false);anim.SetBool ("Snake3",false);anim.SetBool ("Snake5",false);
 				anim.SetBool ("Snake4",false);anim.SetBool ("Snake6",false);
-				anim.enabled = true;
 				// The wait length is meant to cover the Snake1 clip; once it passes, Update
 				// resumes stepping toward cell 2.
 				StartCoroutine(WaitToFalse("Snake1" , 0.5f ));
