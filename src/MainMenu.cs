@@ -65,8 +65,8 @@ public class MainMenu : MonoBehaviour {
 		// Any error from this request counts as no internet; no other result is inspected.
 		WWW internet = new WWW("www.google.com");
 		yield return internet;
-		InternetPanel.PlayReverse();
 		if(internet.error != null){
+			InternetPanel.PlayReverse();
 			NoInternetPanel.PlayForward();
 			Invoke("EraseNoInternetPanel",1f);
 		}
