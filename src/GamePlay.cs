@@ -42,19 +42,19 @@ public class GamePlay : MonoBehaviour {
         EnemyWin = false;
        
         // Only AudioSources that exist when this object is enabled are set from MainMenu.soundOn.
-        AudioSource[] posts = FindObjectsOfType<AudioSource>();
+        AudioSource[] sources = FindObjectsOfType<AudioSource>();
           if (MainMenu.soundOn == false)
          {
-               for (int i = 0; i < posts.Length; i++)
+               for (int i = 0; i < sources.Length; i++)
                 {
-                       posts[i].mute = true;
+                       sources[i].mute = true;
                 }
         }
           else
          {
-               for (int i = 0; i < posts.Length; i++)
+               for (int i = 0; i < sources.Length; i++)
                 {
-                        posts[i].mute = false;
+                        sources[i].mute = false;
                 }
         }
 
