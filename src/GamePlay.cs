@@ -226,7 +226,7 @@ public class GamePlay : MonoBehaviour {
         {
             // Pitch falls from 1 to 0 over the spin. Rotation is per frame, not scaled by
             // deltaTime. Example: timer 8 turns it 16 degrees per frame.
-            Wheel.GetComponent<AudioSource>().pitch = (timer / timerStartValue) * 1f;
+            Wheel.GetComponent<AudioSource>().pitch = timer / timerStartValue;
             Wheel.transform.Rotate(0f, 0f, timer * 2);
             timer -= Time.deltaTime;
             if (timer < 0)
