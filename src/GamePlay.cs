@@ -1,6 +1,5 @@
 using System.Collections;
 using System;
-using System.Xml.Serialization;
 using System.Collections.Generic;
 using UnityEngine;
 
